@@ -80,6 +80,11 @@ namespace CSharpShareCode
             StartProgram("Go9ManualAddIme.exe", arguments, waitForExit, runAsAdmin);
         }
 
+        public static void CallGoing8to9AP(string arguments, bool waitForExit)
+        {
+            StartProgram("Going8to9.exe", arguments, waitForExit, false);
+        }
+
         /// <summary>
         /// Starts the settings program with /init and /silent as asked, and waits for it.
         /// </summary>

@@ -2,13 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using Navigation;
-using IMEHelper;
-using KeyLayoutMapping;
-using Go9Types;
-using Go9Files;
 using CSharpShareCode;
-using OVStruct;
 
 namespace CallaTro
 {
@@ -63,6 +57,7 @@ namespace CallaTro
             pnlImeOFTTSSetting.Controls.Add(m_Policy.ImeOfTTSSetting);
             //初始化並取得OV外觀顯示相關設定
             pnlImeOFExteriorSetting.Controls.Add(m_Policy.ImeofExteriorSetting);
+            m_Policy.ImeofExteriorSetting.btnOpenSkinFolder.Click += new EventHandler(this.btnOpenSkinFolder_Click);
             this.Width = 460;
             // Starts at the input page height because the input tab sits at index 0 and is
             // selected first; the width stays 460 for every tab.

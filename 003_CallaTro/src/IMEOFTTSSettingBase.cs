@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using Go9Util;
 using CSharpShareCode;
 
 namespace CallaTro

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using CSharpShareCode;
-using Go9Util;
 
 namespace CallaTro
 {
