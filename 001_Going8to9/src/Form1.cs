@@ -359,10 +359,8 @@ namespace Going8to9
         private void Form1_Load(object sender, System.EventArgs e)
         {
             #region <<搬移explorer.exe.config>>
-            DirectoryInfo di = new DirectoryInfo(System.Environment.SystemDirectory);
-            // The parent of the system directory is the Windows folder; an existing
-            // explorer.exe.config there is renamed to .bak.
-            string fileName = Path.Combine(di.Parent.FullName, "explorer.exe.config");
+            // An existing explorer.exe.config in the Windows folder is renamed to .bak.
+            string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), "explorer.exe.config");
             if (File.Exists(fileName))
             {
                 File.Move(fileName, fileName.Replace("explorer.exe.config", "explorer.exe.bak"));
@@ -806,7 +804,7 @@ namespace Going8to9
 
             SQLiteConnection sql_conn;
             int successCount = 0;
-            string dir = CSharpShareCode.Go9.GetAppDataGoing32Dir() + "\\profile.db";
+            string dir = Path.Combine(CSharpShareCode.Go9.GetAppDataGoing32Dir(), "profile.db");
             if (!File.Exists(dir))
             {
                 Directory.CreateDirectory(CSharpShareCode.Go9.GetAppDataGoing32Dir());

@@ -29,7 +29,7 @@ namespace Go9ManualAddIme {
         /// </summary>
         private List<String> supportFileList = new List<String>();
         public GoingDeployHandler() {
-            m_programDataFolder = new StringBuilder();
+            m_programDataFolder = new StringBuilder(260);
             SHGetSpecialFolderPath(IntPtr.Zero, m_programDataFolder, CSIDL_COMMON_APPDATA, false);
             // The return value is ignored; if the lookup fails the staging path becomes relative
             // to the working directory.

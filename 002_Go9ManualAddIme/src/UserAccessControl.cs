@@ -40,8 +40,8 @@ namespace Go9ManualAddIme {
         private string m_setintegritylevel = " /setintegritylevel low";
 
         public UserAccessControl() {
-            m_profileFolder = new StringBuilder();
-            m_programDataFolder = new StringBuilder();
+            m_profileFolder = new StringBuilder(260);
+            m_programDataFolder = new StringBuilder(260);
             // The return value is ignored; if the lookup fails the builder stays empty and every
             // derived path below becomes relative.
             SHGetSpecialFolderPath(IntPtr.Zero, m_profileFolder, CSIDL_PROFILE, false);

@@ -65,6 +65,7 @@ namespace CallaTro
             // rbInputBPMF
             // 
             this.rbInputBPMF.AutoSize = true;
+            this.rbInputBPMF.Checked = true;
             this.rbInputBPMF.Location = new System.Drawing.Point(20, 30);
             this.rbInputBPMF.Name = "rbInputBPMF";
             this.rbInputBPMF.TabIndex = 0;
