@@ -838,10 +838,8 @@ namespace Going8to9
                             string pattern, keystrokes;
                             int i;
                             value = str.ReadLine();
-                            // Lines starting with "****" are skipped; a non-empty line shorter
-                            // than four characters makes Substring throw, which rolls back the
-                            // whole transaction in the outer catch.
-                            if (value != "" && value.Substring(0, 4) != "****")
+                            // Lines starting with "****" are skipped.
+                            if (value != "" && !value.StartsWith("****"))
                             {
                                 // "%" is turned into a space so it also acts as a field separator:
                                 // the first field is the word and the rest are joined with "-", so
@@ -849,9 +847,7 @@ namespace Going8to9
                                 value = value.Replace("%", " ");
 
                                 string[] splittedValue = value.Split(splitChars, StringSplitOptions.RemoveEmptyEntries);
-                                // This tests the line, not the split result, so a line of only
-                                // spaces still reaches splittedValue[0] and throws.
-                                if (value != "")
+                                if (splittedValue.Length > 0)
                                 {
                                     pattern = splittedValue[0];
                                     keystrokes = splittedValue[1];
@@ -1720,7 +1716,7 @@ namespace Going8to9
             #region << 符號表 >>
             if (userSymbol)
             {
-                if (File.Exists(m_goingSerailPath + "\\gosymbol.tbl"))
+                if (File.Exists(m_goingSerailPath + "\\Gosymbol.tbl"))
                 {
                     WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換符號表");
                     try
@@ -1815,6 +1811,7 @@ namespace Going8to9
         {
             ThreadFinish threadFinish = (ThreadFinish)param;
             ImportResult transResult = new ImportResult();
+            int symbolImportCount;
 
 
             ts_now.Text = "開始匯入資料庫";
@@ -1824,7 +1821,7 @@ namespace Going8to9
                 #region For Auto
                 // Automatic runs always ask for the dictionary and phrases; symbols follow
                 // SymbolTransfer, which "/auto" sets to false.
-                Transfer(true, true, SymbolTransfer);
+                symbolImportCount = Transfer(true, true, SymbolTransfer);
                 #endregion
             }
             else
@@ -1832,7 +1829,7 @@ namespace Going8to9
                 #region For Manual
                 // The checkbox states are read through Invoke because this method runs on a worker
                 // thread.
-                Transfer(
+                symbolImportCount = Transfer(
                     this.GetCheckBox_CheckedStatus(this.chkuser),
                     this.GetCheckBox_CheckedStatus(this.chkUdd),
                     this.GetCheckBox_CheckedStatus(this.chksymbol));
@@ -1842,14 +1839,13 @@ namespace Going8to9
             // The native loaders must run first, since they produce the intermediate files that
             // IntoSQL imports into the databases.
             transResult = IntoSQL(CSharpShareCode.Go9.GetGoing9InstallDir() + "\\");
+            transResult.isSymbolImportCount = symbolImportCount;
             if (!IsAutomated)
             {
                 setTargetText(btn_Start, "開始轉換(&T)");
                 setTargetEnabled(this.btn_exit, true);
             }
             ts_now.Text = "轉換完成";
-            // isSymbolImportCount is never set on this path, so the symbol count shown in the
-            // summary is always 0.
             threadFinish(transResult);
         }
 
