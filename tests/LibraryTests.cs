@@ -1,6 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using CSharpShareCode;
+using Go9Resources;
 using Microsoft.Win32;
 using Xunit;
 
@@ -79,6 +82,29 @@ namespace Going9.Tests
                 scope.Set(Registry.LocalMachine, @"Software\SelreLix\Going9", "InstallDir", null);
                 Assert.Equal(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, Go9.GetGoing9InstallDir());
             }
+        }
+
+        [Fact]
+        public void ToolbarItemsComeFromTheListAndTheSkinDrawsThemSideBySide()
+        {
+            Assert.Equal(new[] { IconProvider.StatusItem.自然輸入, IconProvider.StatusItem.工具, IconProvider.StatusItem.輔助方塊 }, IconProvider.GetStatusItemList("0, x,8,9").ToArray());
+            Assert.Equal(IconProvider.StatusItem.輸出字碼, IconProvider.GetStatusItemByIndex("3"));
+            Assert.Equal((IconProvider.StatusItem)99, IconProvider.GetStatusItemByIndex(10));
+
+            string installDir = Path.Combine(Path.GetTempPath(), "go9skin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(installDir, "Skin", "Red"));
+            using (Bitmap icon = new Bitmap(27, 27))
+            {
+                using (Graphics graphics = Graphics.FromImage(icon)) graphics.Clear(Color.Red);
+                icon.Save(Path.Combine(installDir, "Skin", "Red", "8.png"));
+            }
+            using (Bitmap toolbar = IconProvider.GetIMEStatusBarImage(IconProvider.GetStatusItemList("9,8"), "Red", installDir))
+            {
+                Assert.Equal(new Size(21 + 27, 27), toolbar.Size);
+                Assert.Equal(0, toolbar.GetPixel(10, 10).A);
+                Assert.Equal(Color.Red.ToArgb(), toolbar.GetPixel(21 + 13, 13).ToArgb());
+            }
+            Directory.Delete(installDir, true);
         }
     }
 }
