@@ -121,6 +121,23 @@ namespace Going9.Tests
         }
 
         [Fact]
+        public void LineLengthIsTheMostOutsideCaretModeAndFollowsTheFontSizeElsewhere()
+        {
+            using (SettingsWindow form = Open())
+            {
+                IMEOFWindowsSettingBase window = Pages(form).ImeOfWindowsSetting;
+                window.rbPhoneticMode.Checked = true;
+                window.SaveSetting();
+                Assert.Equal("24", new ConfigHandler().maxBufferLength);
+
+                window.rbFollowCaretMode.Checked = true;
+                window.nudCompCustomFontSize.Value = 50;
+                window.SaveSetting();
+                Assert.InRange(int.Parse(new ConfigHandler().maxBufferLength), 1, 23);
+            }
+        }
+
+        [Fact]
         public void OpensOnTheNamedTabAndTheHeightFollowsTheTab()
         {
             Driver.Set(typeof(SettingsWindow).Assembly.GetType("CallaTro.Program"), "m_initTabName", "tabTTSSetting");
