@@ -64,25 +64,8 @@ namespace CSharpShareCode
             {
                 using (RegistryKey hotKeys = Registry.CurrentUser.CreateSubKey(HotKeysKey))
                 {
-                    string slotName = null;
-                    for (int slot = FirstDirectSwitchSlot; slot <= LastDirectSwitchSlot && slotName == null; slot++)
-                    {
-                        string name = slot.ToString("X8");
-                        byte[] target = ReadTargetIme(hotKeys, name);
-                        if (target != null && BitConverter.ToUInt32(target, 0) == BitConverter.ToUInt32(layoutData, 0))
-                        {
-                            slotName = name;
-                        }
-                    }
-                    for (int slot = FirstDirectSwitchSlot; slot <= LastDirectSwitchSlot && slotName == null; slot++)
-                    {
-                        string name = slot.ToString("X8");
-                        byte[] target = ReadTargetIme(hotKeys, name);
-                        if (target == null || BitConverter.ToUInt32(target, 0) == 0)
-                        {
-                            slotName = name;
-                        }
-                    }
+                    uint layoutId = BitConverter.ToUInt32(layoutData, 0);
+                    string slotName = FindSlotTargeting(hotKeys, layoutId) ?? FindSlotTargeting(hotKeys, 0);
                     if (slotName == null)
                     {
                         return false;
@@ -103,13 +86,26 @@ namespace CSharpShareCode
             }
         }
 
-        private static byte[] ReadTargetIme(RegistryKey hotKeys, string slotName)
+        /// <summary>
+        /// The first direct-switch slot whose Target IME is the layout; 0 finds a free slot, one
+        /// with no target or an empty one.
+        /// </summary>
+        private static string FindSlotTargeting(RegistryKey hotKeys, uint layoutId)
         {
-            using (RegistryKey slotKey = hotKeys.OpenSubKey(slotName))
+            for (int slot = FirstDirectSwitchSlot; slot <= LastDirectSwitchSlot; slot++)
             {
-                byte[] target = slotKey == null ? null : slotKey.GetValue("Target IME") as byte[];
-                return target != null && target.Length >= 4 ? target : null;
+                string slotName = slot.ToString("X8");
+                using (RegistryKey slotKey = hotKeys.OpenSubKey(slotName))
+                {
+                    byte[] target = slotKey == null ? null : slotKey.GetValue("Target IME") as byte[];
+                    uint targetId = target != null && target.Length >= 4 ? BitConverter.ToUInt32(target, 0) : 0;
+                    if (targetId == layoutId)
+                    {
+                        return slotName;
+                    }
+                }
             }
+            return null;
         }
     }
 }
