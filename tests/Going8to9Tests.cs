@@ -118,6 +118,41 @@ namespace Going9.Tests
         }
 
         [Fact]
+        public void ManualImportWithoutTheOldVersionRegisteredRemovesOnlyItsOwnRegistryKey()
+        {
+            // The fallback folder C:\Going32 is a relative path here: the run's folder holds it.
+            string runFolder = Path.Combine(Path.GetTempPath(), "going8to9-run-" + Guid.NewGuid().ToString("N"));
+            string previousFolder = Environment.CurrentDirectory;
+            Dialogs dialogs;
+            using (OldVersion old = new OldVersion(registered: false))
+            using (RegistryScope scope = new RegistryScope())
+            {
+                scope.Set(Registry.LocalMachine, @"Software\SytaTro\Going7", "Directory", "/opt/going7");
+                Directory.CreateDirectory(runFolder);
+                Process.Start("ln", "-s \"" + Path.GetDirectoryName(old.Folder) + "\" \"" + Path.Combine(runFolder, "C:") + "\"").WaitForExit();
+                Environment.CurrentDirectory = runFolder;
+                try
+                {
+                    using (Form1 form = Open(out dialogs))
+                    using (dialogs)
+                    {
+                        Driver.Get<TextBox>(form, "txt_PackPath").Text = old.Pack;
+                        Driver.Get<CheckBox>(form, "chkuser").Checked = true;
+                        Driver.Call(form, "btn_Start_Click", form, EventArgs.Empty);
+                        Assert.Contains("使用者詞庫匯入：1筆", dialogs.Seen[0]);
+                    }
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = previousFolder;
+                    Directory.Delete(runFolder, true);
+                }
+                Assert.Null(Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\SytaTro\IME\Going32", "Directory32", null));
+                Assert.Equal("/opt/going7", Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\SytaTro\Going7", "Directory", null));
+            }
+        }
+
+        [Fact]
         public void ManualImportAsksForAPackAndForItems()
         {
             Dialogs dialogs;

@@ -495,40 +495,40 @@ namespace Going8to9
                         File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Gnrule.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Gnrule.tab"), true);
                         File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Going.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Going.tab"), true);
                         File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\P2b.tab"), Path.Combine(m_goingSerailPath, "PhTab\\P2b.tab"), true);
+                    }
 
-                        if (btn_Start.Text == "開始轉換(&T)")
+                    if (btn_Start.Text == "開始轉換(&T)")
+                    {
+                        myThread = new Thread(new ParameterizedThreadStart(TransII));
+                        WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換");
+                        btn_Start.Text = "停止轉換(&S)";
+                        ts_now.Text = "轉換中.....";
+                        btn_exit.Enabled = false;
+                        myThread.Start(new ThreadFinish(TransThreadCallback));
+                        while (myThread.IsAlive)
                         {
-                            myThread = new Thread(new ParameterizedThreadStart(TransII));
-                            WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換");
-                            btn_Start.Text = "停止轉換(&S)";
-                            ts_now.Text = "轉換中.....";
-                            btn_exit.Enabled = false;
-                            myThread.Start(new ThreadFinish(TransThreadCallback));
-                            while (myThread.IsAlive)
-                            {
-                                Application.DoEvents();
-                            }
-                            myThread.Abort();
+                            Application.DoEvents();
                         }
-                        else
+                        myThread.Abort();
+                    }
+                    else
+                    {
+                        ts_now.Text = "停止轉換(&S)";
+                        btn_Start.Text = "開始轉換(&T)";
+                        btn_exit.Enabled = true;
+                        myThread.Abort();
+                        System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
+
+                        this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+
+                        do
                         {
-                            ts_now.Text = "停止轉換(&S)";
-                            btn_Start.Text = "開始轉換(&T)";
-                            btn_exit.Enabled = true;
-                            myThread.Abort();
-                            System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
+                        } while (myThread.IsAlive);
 
-                            this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                        this.Cursor = System.Windows.Forms.Cursors.Default;
+                        WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "停止轉換");
 
-                            do
-                            {
-                            } while (!myThread.IsAlive);
-
-                            this.Cursor = System.Windows.Forms.Cursors.Default;
-                            WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "停止轉換");
-
-                            btn_exit.Enabled = true;
-                        }
+                        btn_exit.Enabled = true;
                     }
                 }
                 else
@@ -622,7 +622,7 @@ namespace Going8to9
         private int IdmToSQL()
         {
             WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始匯入成語");
-            ts_now.Text = "開始匯入成語";
+            setStatusText("開始匯入成語");
             SQLiteConnection sql_conn;
             int successCount = 0;
             try
@@ -692,7 +692,7 @@ namespace Going8to9
         private int UddToSQL()
         {
             WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始匯入片語");
-            ts_now.Text = "開始匯入片語";
+            setStatusText("開始匯入片語");
             #region 找或建立使用者AppData存放片語資料的位置
 
             SQLiteTransaction Myconn;
@@ -826,7 +826,7 @@ namespace Going8to9
                     {
                         DateTime now = DateTime.Now;
                         WriteLog(now.ToString("yyyy-MM-dd hh:mm:ss") + "開始匯入使用者詞庫");
-                        ts_now.Text = "開始匯入使用者詞庫";
+                        setStatusText("開始匯入使用者詞庫");
                         sql_cmd.CommandText = "CREATE TABLE IF NOT EXISTS profile (keystrokes text,pattern text,hits integer,isCustom integer,timestamp integer);";
                         sql_cmd.ExecuteNonQuery();
 
@@ -1621,13 +1621,13 @@ namespace Going8to9
         public void Delete_Going8RegistryData()
         {
             using (Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine)
-            using (Microsoft.Win32.RegistryKey hkX1 = hklm.OpenSubKey(@"Software\SytaTro"))
+            using (Microsoft.Win32.RegistryKey hkX1 = hklm.OpenSubKey(@"Software\SytaTro\IME\Going32"))
             {
                 if (hkX1 == null)
                 {
                     return;
                 }
-                hklm.DeleteSubKeyTree(@"Software\SytaTro");
+                hklm.DeleteSubKeyTree(@"Software\SytaTro\IME\Going32");
             }
         }
 
@@ -1665,8 +1665,8 @@ namespace Going8to9
                     else
                     {
                         // When no old version is registered, a registry value pointing at the
-                        // fallback folder is created for the native call and the whole vendor key
-                        // tree is deleted afterwards, also on failure in the catch below.
+                        // fallback folder is created for the native call and its key is deleted
+                        // afterwards, also on failure in the catch below.
                         Create_Going8RegistryData(m_goingSerailPath);
                         myfn(m_goingSerailPath, startpath);
                         Delete_Going8RegistryData();
@@ -1749,6 +1749,18 @@ namespace Going8to9
             }
         }
 
+        private void setStatusText(string text)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new CrossThreadOperationControl(delegate { setStatusText(text); }));
+            }
+            else
+            {
+                ts_now.Text = text;
+            }
+        }
+
         private void setTargetEnabled(Button target, bool isEnabled)
         {
             if (this.InvokeRequired)
@@ -1814,7 +1826,7 @@ namespace Going8to9
             int symbolImportCount;
 
 
-            ts_now.Text = "開始匯入資料庫";
+            setStatusText("開始匯入資料庫");
             WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始匯入資料庫");
             if (IsAutomated)
             {
@@ -1845,7 +1857,7 @@ namespace Going8to9
                 setTargetText(btn_Start, "開始轉換(&T)");
                 setTargetEnabled(this.btn_exit, true);
             }
-            ts_now.Text = "轉換完成";
+            setStatusText("轉換完成");
             threadFinish(transResult);
         }
 
