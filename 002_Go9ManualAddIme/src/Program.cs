@@ -154,7 +154,7 @@ namespace Go9ManualAddIme
                 // stop start-up.
                 if (!File.Exists(CSharpShareCode.Go9.GetAppDataGoing32Dir()))
                 {
-                    File.Create(CSharpShareCode.Go9.GetAppDataGoing32Dir());
+                    File.Create(CSharpShareCode.Go9.GetAppDataGoing32Dir()).Close();
                 }
 
             }
@@ -323,10 +323,15 @@ namespace Go9ManualAddIme
                     {
                         try
                         {
-                            // New Preload entries are named by count plus one. With values "1" to
-                            // "3" present, the new one is named "4".
-                            int valueCount = subKey.ValueCount;
-                            subKey.SetValue(Convert.ToString(++valueCount), profileName);
+                            // New Preload entries are named by count plus one, or the next number
+                            // not yet taken. With values "1" to "3" present, or "1" and "3", the new
+                            // one is named "4".
+                            int valueCount = subKey.ValueCount + 1;
+                            while (subKey.GetValue(Convert.ToString(valueCount)) != null)
+                            {
+                                valueCount++;
+                            }
+                            subKey.SetValue(Convert.ToString(valueCount), profileName);
                         }
                         catch (Exception ex1)
                         {
@@ -425,12 +430,13 @@ namespace Go9ManualAddIme
             Trace.WriteLine("G9MAI [SetRegistryRunOnceHandler] , installFolder : " + installFolder);
             //先嘗試卸除相關的Key以防無法LOAD之機碼
 
-            using (RegistryKey subKey = Microsoft.Win32.Registry.Users.OpenSubKey("Going9Hive"))
+            using (RegistryKey mountedHive = Microsoft.Win32.Registry.Users.OpenSubKey("Going9Hive"))
             {
                 // A mount left over from an earlier run would make LOAD fail, so any existing one
-                // is unloaded first.
-                if (subKey != null)
+                // is unloaded first, once this handle to it is closed.
+                if (mountedHive != null)
                 {
+                    mountedHive.Close();
                     CSharpShareCode.ExternalApplication.CallOS_RegAp(unregArgu);                    
                 }
             }
@@ -442,10 +448,9 @@ namespace Go9ManualAddIme
                 return;
             }
 
+            RegistryKey subKey = null;
             try
             {
-                RegistryKey subKey;
-                
                 using (subKey = Registry.Users.OpenSubKey(@"Going9Hive\Software\Microsoft\Windows\CurrentVersion\"))//存放自啟載路徑的RegistryKey
                 {
                     
@@ -513,8 +518,10 @@ namespace Go9ManualAddIme
             }
             finally 
             {
-                // Always unloads, so the profile's hive file is released before the next profile
-                // is mounted.
+                // Always closes the RunOnce key and unloads, so the profile's hive file is released
+                // before the next profile is mounted.
+                if (subKey != null)
+                    subKey.Close();
                 CSharpShareCode.ExternalApplication.CallOS_RegAp(unregArgu);
             }
         }

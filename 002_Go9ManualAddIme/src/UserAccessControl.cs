@@ -249,10 +249,13 @@ namespace Go9ManualAddIme {
 
         /// <summary>
         /// Restores backups into regfileFolder; delFile true moves them, which empties the backup
-        /// folder, while false copies them, which keeps it.
+        /// folder, while false copies them, which keeps it. A missing folder is skipped.
         /// </summary>
         public void MoveBackVirtualizedFile(string regfileFolder, bool delFile) {
             DirectoryInfo folderInfo = new DirectoryInfo(regfileFolder);
+            if (!folderInfo.Exists) {
+                return;
+            }
             DirectoryInfo virtualStoreBackFolderInfo = new DirectoryInfo(m_virtualStoreBackFolder);
             FileInfo regfileInfo1 = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
             FileInfo regfileInfo2 = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));

@@ -93,7 +93,7 @@ namespace Go9ManualAddIme
                                     // hive is already in use, so it cannot be loaded a second
                                     // time.
                                     if (profileFolder.Exists && profileFile.Exists
-                                        && profileFolder.FullName.IndexOf(profilesDirectory) >= 0 && profileFolder.FullName.IndexOf(currentProfileFolder) == -1)
+                                        && profileFolder.FullName.IndexOf(profilesDirectory) >= 0 && profileFolder.FullName != currentProfileFolder)
                                     {
                                         try
                                         {
