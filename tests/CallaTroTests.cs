@@ -80,6 +80,30 @@ namespace Going9.Tests
         }
 
         [Fact]
+        public void SetupDialogSizesItsClientAreaToThePageAndTheOkRow()
+        {
+            using (InitDefaultConfigForm setup = new InitDefaultConfigForm(false))
+            {
+                Panel page = Driver.Get<Panel>(setup, "palInitConfig");
+                Assert.Equal(new System.Drawing.Size(page.Width + 5, page.Height + 35), setup.ClientSize);
+            }
+        }
+
+        [Fact]
+        public void OkWithNoSkinChosenStillSavesTheToolbarItems()
+        {
+            File.Delete(ConfigPath);
+            using (SettingsWindow form = Open())
+            {
+                IMEOFExteriorSettingBase appearance = Pages(form).ImeofExteriorSetting;
+                Assert.Null(appearance.ap_ddlSkinStyle.SelectedItem);
+                appearance.ap_clbStatusItem.SetItemChecked(4, true);
+                Driver.Get<Button>(form, "m_btOk").PerformClick();
+            }
+            Assert.Equal("0,4,8", new ConfigHandler().GetAttribute("AppearanceSetting", "statusItemOnOff", ""));
+        }
+
+        [Fact]
         public void OkSavesEveryTabAndTheNextStartShowsIt()
         {
             File.Delete(ConfigPath);

@@ -400,9 +400,11 @@ namespace CallaTro
         {
             try
             {
-                // If no skin is selected, this throws. The rest of the save, including writing the
-                // file, is then skipped and only logged.
-                m_configHandler.SetAttribute(m_ModuleNameAppearanceSetting, "skinName", ap_ddlSkinStyle.SelectedItem.ToString());
+                // If no skin is selected, the stored skin name stays as it was.
+                if (ap_ddlSkinStyle.SelectedItem != null)
+                {
+                    m_configHandler.SetAttribute(m_ModuleNameAppearanceSetting, "skinName", ap_ddlSkinStyle.SelectedItem.ToString());
+                }
 
                 List<IconProvider.StatusItem> lstStatusBarIconItem = new List<IconProvider.StatusItem>();
                 // A list position is turned into a status item, so positions must match the order

@@ -82,7 +82,7 @@ namespace CallaTro
         protected override void Initialization()
         {
             // Without a Skin folder the list stays empty: no skin is selected, no preview is
-            // drawn, and saving fails at the skin name.
+            // drawn, and saving keeps the stored skin name.
             if (Directory.Exists(Path.Combine(GetGoing9InstallDir(), "Skin")))
             {
                 DirectoryInfo root = new DirectoryInfo(Path.Combine(GetGoing9InstallDir(), "Skin"));

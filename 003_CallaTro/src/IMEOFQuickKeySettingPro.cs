@@ -21,7 +21,7 @@ namespace CallaTro
 
             //不適用項目
             this.m_QKSkipRadicalBasedIMStringToRButton = PreferenceShareLibrary<System.Windows.Forms.CheckBox>.AddQuickKeySkipMapping
-                                                                (this.m_QKSkipRadicalBasedIMStringToRButton, "OVIMTobacco-simplex", this.cbInputBPMF);
+                                                                (this.m_QKSkipRadicalBasedIMStringToRButton, "OVIMTobacco-simplex", this.cbInputSimple);
             // The simple-input box is turned off for this edition.
             this.SetCheckBoxDisable(ref this.cbInputSimple);
         }

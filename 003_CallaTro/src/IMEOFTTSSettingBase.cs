@@ -256,7 +256,7 @@ namespace CallaTro
 				// This changes the controls only. The engine keeps its old settings until Test
 				// re-creates it, and nothing is saved. The ValueChanged handlers update the number
 				// labels.
-				au_tkbVolume.Value			= int.Parse("0");
+				au_tkbVolume.Value			= int.Parse(CONST_TTS_VOLUME_DEFAULTVALUE);
                 au_tkbFreq.Value = int.Parse(CONST_TTS_FREQ_DEFAULTVALUE);
 				au_radMaleVoice.Checked 		= true;
 

@@ -376,6 +376,8 @@ namespace CallaTro
                 TextFormatFlags flags = TextFormatFlags.Default;
 
                 Size sizeText = TextRenderer.MeasureText(g, "測", ft, proposedSize, flags);
+                ft.Dispose();
+                g.Dispose();
                 // Integer division truncates. A glyph 80 px wide on a 1366 px screen gives 17. A
                 // 32 px glyph on a 1920 px screen gives 60, which is capped to 24 below.
                 int maxBufferLength =  Convert.ToInt32(Screen.PrimaryScreen.Bounds.Width / sizeText.Width);                

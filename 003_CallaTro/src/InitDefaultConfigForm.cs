@@ -27,16 +27,16 @@ namespace CallaTro
             this.ResizeForm();
         }
         /// <summary>
-        /// Sizes the form around the policy control. For example, a 428 x 365 control gives a form
-        /// of 433 x 400.
+        /// Sizes the form around the policy control. For example, a 428 x 365 control gives a client
+        /// area of 433 x 400.
         /// </summary>
         private void ResizeForm()
         {
             this.palInitConfig.Height = this.m_Policy.Height;
-            this.Height = this.palInitConfig.Height + InitDefaultConfigForm.ADD_HEIGHT;//還有按鈕要多個35塑
+            this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.palInitConfig.Height + InitDefaultConfigForm.ADD_HEIGHT);//還有按鈕要多個35塑
 
             this.palInitConfig.Width = this.m_Policy.Width;
-            this.Width = this.palInitConfig.Width + InitDefaultConfigForm.ADD_WIDTH;
+            this.ClientSize = new System.Drawing.Size(this.palInitConfig.Width + InitDefaultConfigForm.ADD_WIDTH, this.ClientSize.Height);
         }
 
         /// <summary>

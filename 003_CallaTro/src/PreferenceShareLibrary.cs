@@ -136,7 +136,7 @@ namespace CallaTro
             {
                 //切換順序會被轉為true,所以會被設為ture的ctrl項目不該存在於字典中
                 if (!imMapping.TryGetValue(s, out ctrlObj))
-                    break;
+                    continue;
                 
                 if (ctrlObj is CheckBox)
                     (ctrlObj as CheckBox).Checked = false;  

@@ -71,7 +71,7 @@ namespace CallaTro
                 }
                 else if (strArg.ToLower().IndexOf("/opentabname:") >= 0)
                 {
-                    m_initTabName = strArg.Replace("/opentabname:", "");
+                    m_initTabName = strArg.Remove(strArg.ToLower().IndexOf("/opentabname:"), "/opentabname:".Length);
                 }
             }
             // In setup mode, only the setup form runs and the main window never opens.
@@ -126,8 +126,8 @@ namespace CallaTro
 
         public static Process RunningInstance()
         {
-            // Another process with the same name counts as a running copy; this process is skipped
-            // by its Id.
+            // Another process with the same name, started from this program's file, counts as a
+            // running copy; this process is skipped by its Id.
             Process current = Process.GetCurrentProcess();
             Process[] processes = Process.GetProcessesByName(current.ProcessName);
 
@@ -137,7 +137,7 @@ namespace CallaTro
                 //Ignore the current process
                 if(process.Id != current.Id)
                 {
-                    if(Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
+                    if(Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
                     {
                         return process;
                     }
