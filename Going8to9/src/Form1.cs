@@ -23,10 +23,10 @@ namespace Going8to9
 
         public struct ImportResult
         {
-            public int isPhraseImportCount;
-            public int isUserDicImportCount;
-            public int isSymbolImportCount;
-            public int isIdomImportCount;
+            public int phraseImportCount;
+            public int userDicImportCount;
+            public int symbolImportCount;
+            public int idiomImportCount;
         }
 
 
@@ -64,7 +64,7 @@ namespace Going8to9
         public static bool SymbolTransfer = true;
         private string startpath;
         private Thread myThread;
-        private string m_goingSerailPath;//GoingSerialPath is without trailing back slash
+        private string m_goingSerialPath;//GoingSerialPath is without trailing back slash
         private bool IsGoingSerialInstalled;
         private bool IsGoing9Installed;
         public string Going8to9LogPath = "";
@@ -372,13 +372,13 @@ namespace Going8to9
 
             Going8to9LogPath = GetGoing8to9LogPath();
 
-            IsGoingSerialInstalled = CSharpShareCode.Go9.IsGoingSerialInstalled(out m_goingSerailPath);
+            IsGoingSerialInstalled = CSharpShareCode.Go9.IsGoingSerialInstalled(out m_goingSerialPath);
             if (!IsGoingSerialInstalled)
             {
                 WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "IsGoing8Installed Check Fail!");
                 // The fallback folder is used later by the native loaders and for registry data
                 // when the old version is not found.
-                m_goingSerailPath = @"C:\Going32";
+                m_goingSerialPath = @"C:\Going32";
                 if (IsAutomated)
                 {
                     this.Close();
@@ -420,7 +420,7 @@ namespace Going8to9
                         chkUdd.Enabled = false;
                         chkuser.Enabled = false;
                         btn_Start.Enabled = false;
-                        myThread = new Thread(new ParameterizedThreadStart(TransII));
+                        myThread = new Thread(new ParameterizedThreadStart(TransThread));
                         WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換");
                         ts_now.Text = "轉換中.....";
                         myThread.Start(new ThreadFinish(TransThreadCallback));
@@ -490,16 +490,16 @@ namespace Going8to9
                         WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "檢查完安裝目錄位置");
 
                         // 新版輸入法內已經夾帶正確的查碼表，改成由安裝目錄直接複製
-                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Camn.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Camn.tab"), true);
-                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Env.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Env.tab"), true);
-                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Gnrule.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Gnrule.tab"), true);
-                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Going.tab"), Path.Combine(m_goingSerailPath, "PhTab\\Going.tab"), true);
-                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\P2b.tab"), Path.Combine(m_goingSerailPath, "PhTab\\P2b.tab"), true);
+                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Camn.tab"), Path.Combine(m_goingSerialPath, "PhTab\\Camn.tab"), true);
+                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Env.tab"), Path.Combine(m_goingSerialPath, "PhTab\\Env.tab"), true);
+                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Gnrule.tab"), Path.Combine(m_goingSerialPath, "PhTab\\Gnrule.tab"), true);
+                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\Going.tab"), Path.Combine(m_goingSerialPath, "PhTab\\Going.tab"), true);
+                        File.Copy(Path.Combine(CSharpShareCode.Go9.GetGoing9InstallDir(), "PhTab\\P2b.tab"), Path.Combine(m_goingSerialPath, "PhTab\\P2b.tab"), true);
                     }
 
                     if (btn_Start.Text == "開始轉換(&T)")
                     {
-                        myThread = new Thread(new ParameterizedThreadStart(TransII));
+                        myThread = new Thread(new ParameterizedThreadStart(TransThread));
                         WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換");
                         btn_Start.Text = "停止轉換(&S)";
                         ts_now.Text = "轉換中.....";
@@ -566,7 +566,7 @@ namespace Going8to9
                     chkUdd.Enabled = false;
                     chkuser.Enabled = false;
                     btn_Start.Enabled = false;
-                    myThread = new Thread(new ParameterizedThreadStart(TransII));
+                    myThread = new Thread(new ParameterizedThreadStart(TransThread));
                     WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換");
                     ts_now.Text = "轉換中.....";
                     myThread.Start(new ThreadFinish(TransThreadCallback));
@@ -611,12 +611,12 @@ namespace Going8to9
 
         private void unzip(string PackName)
         {
-            ProcessStartInfo go8to9Info = new ProcessStartInfo(startpath + "\\tar.exe", "-xf \"" + PackName + "\"");
-            go8to9Info.WindowStyle = ProcessWindowStyle.Minimized;
-            Process go8ti9 = new Process();
-            go8ti9.StartInfo = go8to9Info;
-            go8ti9.Start();
-            go8ti9.WaitForExit();
+            ProcessStartInfo tarStartInfo = new ProcessStartInfo(startpath + "\\tar.exe", "-xf \"" + PackName + "\"");
+            tarStartInfo.WindowStyle = ProcessWindowStyle.Minimized;
+            Process tarProcess = new Process();
+            tarProcess.StartInfo = tarStartInfo;
+            tarProcess.Start();
+            tarProcess.WaitForExit();
         }
 
         private int IdmToSQL()
@@ -646,9 +646,6 @@ namespace Going8to9
 
                 FileStream MyFileStream = new FileStream(startpath + "\\idm.txt", FileMode.Open);
                 StreamReader str = new StreamReader(MyFileStream, System.Text.Encoding.Default);
-
-                DateTime now = DateTime.Now;
-
 
                 // Unlike the phrase and dictionary imports this loop has no transaction, so each
                 // new idiom is committed one at a time and a failure keeps the rows already
@@ -695,7 +692,7 @@ namespace Going8to9
             setStatusText("開始匯入片語");
             #region 找或建立使用者AppData存放片語資料的位置
 
-            SQLiteTransaction Myconn;
+            SQLiteTransaction transaction;
             SQLiteConnection sql_conn;
             int successCount = 0;
             string dir = Path.Combine(CSharpShareCode.Go9.GetAppDataGoing32Dir(), "phrase.db");
@@ -725,7 +722,7 @@ namespace Going8to9
             }
             #endregion
             sql_conn.Open();
-            Myconn = sql_conn.BeginTransaction();
+            transaction = sql_conn.BeginTransaction();
             SQLiteCommand sql_cmd = sql_conn.CreateCommand();
             try
             {
@@ -735,12 +732,10 @@ namespace Going8to9
 
                 FileStream MyFileStream = new FileStream(startpath + "\\udd.txt", FileMode.Open);
                 StreamReader str = new StreamReader(MyFileStream, System.Text.Encoding.Default);
-                DateTime now;
 
                 try
                 {
                     string[] value;
-                    now = DateTime.Now;
 
                     while (str.Peek() >= 0)
                     {
@@ -777,13 +772,13 @@ namespace Going8to9
                 }
                 // Commit happens only after the whole file has been read; an exception rolls back
                 // the transaction so no partial phrase set is saved.
-                Myconn.Commit();
+                transaction.Commit();
                 sql_conn.Close();
                 WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "匯入片語結束" + successCount + "筆");
             }
             catch (Exception ex)
             {
-                Myconn.Rollback();
+                transaction.Rollback();
                 FileLogController.WriteToErrLog("Going8to9.UddToSQL", ex);
             }
             finally
@@ -798,7 +793,7 @@ namespace Going8to9
 
         private int UserToSQL()
         {
-            SQLiteTransaction Myconn;
+            SQLiteTransaction transaction;
             FileStream MyFileStream;
             StreamReader str;
 
@@ -815,7 +810,7 @@ namespace Going8to9
                 sql_conn = new SQLiteConnection("Data Source=" + dir + ";Version=3;New=False;Compress=False;");
             }
             sql_conn.Open();
-            Myconn = sql_conn.BeginTransaction();
+            transaction = sql_conn.BeginTransaction();
             SQLiteCommand sql_cmd = sql_conn.CreateCommand();
             try
             {
@@ -830,7 +825,6 @@ namespace Going8to9
                         sql_cmd.CommandText = "CREATE TABLE IF NOT EXISTS profile (keystrokes text,pattern text,hits integer,isCustom integer,timestamp integer);";
                         sql_cmd.ExecuteNonQuery();
 
-                        DateTime n1 = DateTime.Now;
                         char[] splitChars = { ' ' };
                         while (str.Peek() >= 0)
                         {
@@ -911,7 +905,7 @@ namespace Going8to9
                         }
                         // All inserts and updates are committed together; any exception before
                         // this point rolls back the whole user dictionary import.
-                        Myconn.Commit();
+                        transaction.Commit();
                     }
                     sql_conn.Close();
 
@@ -930,7 +924,7 @@ namespace Going8to9
             }
             catch (Exception ex)
             {
-                Myconn.Rollback();
+                transaction.Rollback();
                 FileLogController.WriteToErrLog("Going8to9.UserToSQL", ex);
             }
             finally
@@ -950,22 +944,22 @@ namespace Going8to9
             // and never the idiom table.
             if (IsAutomated)
             {
-                resultCount.isPhraseImportCount = UddToSQL();
-                resultCount.isUserDicImportCount = UserToSQL();
+                resultCount.phraseImportCount = UddToSQL();
+                resultCount.userDicImportCount = UserToSQL();
             }
             else
             {
                 if (chkidm.Checked == true)
                 {
-                    resultCount.isIdomImportCount = IdmToSQL();
+                    resultCount.idiomImportCount = IdmToSQL();
                 }
                 if (chkUdd.Checked == true)
                 {
-                    resultCount.isPhraseImportCount = UddToSQL();
+                    resultCount.phraseImportCount = UddToSQL();
                 }
                 if (chkuser.Checked == true)
                 {
-                    resultCount.isUserDicImportCount = UserToSQL();
+                    resultCount.userDicImportCount = UserToSQL();
                 }
             }
             WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "匯入資料庫結束");
@@ -1103,9 +1097,6 @@ namespace Going8to9
                                 value = "";
                                 if (value2.Length > 0)
                                 {
-                                    item.Trim();
-                                    string temp = item;
-                                    temp = temp + "\t";
                                     foreach (string VALS in value2)
                                     {
                                         // Each stored value ends with one trailing space ("a b "),
@@ -1117,10 +1108,7 @@ namespace Going8to9
                                             throw new Exception("資料格式錯誤");
                                         }
                                     }
-                                    string[] tempSarray = new string[2];
-                                    tempSarray.SetValue(item, 0);
-                                    tempSarray.SetValue(value, 1);
-                                    Go9SymbolList.Add(tempSarray);
+                                    Go9SymbolList.Add(new string[] { item, value });
                                 }
                                 else
                                 {
@@ -1174,9 +1162,6 @@ namespace Going8to9
                                 value = "";
                                 if (value2.Length > 0)
                                 {
-                                    item.Trim();
-                                    string temp = item;
-                                    temp = temp + "\t";
                                     foreach (string VALS in value2)
                                     {
                                         value = value + VALS + " ";
@@ -1185,10 +1170,7 @@ namespace Going8to9
                                             throw new Exception("資料格式錯誤");
                                         }
                                     }
-                                    string[] tempSarray = new string[2];
-                                    tempSarray.SetValue(item, 0);
-                                    tempSarray.SetValue(value, 1);
-                                    Go9SymbolList.Add(tempSarray);
+                                    Go9SymbolList.Add(new string[] { item, value });
                                 }
                                 else
                                 {
@@ -1225,9 +1207,9 @@ namespace Going8to9
             string Going8_symbolpath = "";
             try
             {
-                if (System.IO.Directory.Exists(m_goingSerailPath))
+                if (System.IO.Directory.Exists(m_goingSerialPath))
                 {
-                    Going8_symbolpath = m_goingSerailPath;
+                    Going8_symbolpath = m_goingSerialPath;
                 }
                 else
                 {
@@ -1441,10 +1423,7 @@ namespace Going8to9
                                                 throw new Exception("資料格式錯誤");
                                             }
                                         }
-                                        string[] temp = new string[2];
-                                        temp.SetValue(symbol[0], 0);
-                                        temp.SetValue(value, 1);
-                                        Go9SymbolList2.Add(temp);
+                                        Go9SymbolList2.Add(new string[] { symbol[0], value });
                                     }
                                     else
                                     {
@@ -1491,10 +1470,7 @@ namespace Going8to9
                             //如果找不到符合的巨集字母則新增一筆到Go9中
                             if (!isGo9SymbolFound)
                             {
-                                string[] tempSarray = new string[2];
-                                tempSarray.SetValue(Go8Value[0].ToString(), 0);
-                                tempSarray.SetValue(Go8Value[1].ToString(), 1);
-                                Go9SymbolList1.Add(tempSarray);
+                                Go9SymbolList1.Add(new string[] { Go8Value[0], Go8Value[1] });
                                 countAppendedCount++;
                             }
                         }
@@ -1512,12 +1488,12 @@ namespace Going8to9
                         {
                             if (isFirstLine)
                             {
-                                MyStreamWriter2.Write(columnValue[0].ToString() + "\t" + columnValue[1].ToString());
+                                MyStreamWriter2.Write(columnValue[0] + "\t" + columnValue[1]);
                             }
                             else
                             {
                                 MyStreamWriter2.Write(MyStreamWriter2.NewLine
-                                    + columnValue[0].ToString() + "\t" + columnValue[1].ToString());
+                                    + columnValue[0] + "\t" + columnValue[1]);
                             }
                             isFirstLine = false;
                         }
@@ -1565,9 +1541,9 @@ namespace Going8to9
         {
             try
             {
-                using (StreamWriter MyStreamReader = new StreamWriter(Going8to9LogPath, true, System.Text.Encoding.UTF8))
+                using (StreamWriter logWriter = new StreamWriter(Going8to9LogPath, true, System.Text.Encoding.UTF8))
                 {
-                    MyStreamReader.WriteLine(LogText);
+                    logWriter.WriteLine(LogText);
                 }
             }
             catch { }
@@ -1595,7 +1571,7 @@ namespace Going8to9
             // state must be read on the thread that owns it.
             if (this.InvokeRequired)
             {
-                MethodInovke_GetCBCheckStatus d = new MethodInovke_GetCBCheckStatus(GetCheckBox_CheckedStatus);
+                MethodInvoke_GetCBCheckStatus d = new MethodInvoke_GetCBCheckStatus(GetCheckBox_CheckedStatus);
                 return (bool)this.Invoke(d, new object[] { target });
             }
             else
@@ -1608,12 +1584,12 @@ namespace Going8to9
         public void Create_Going8RegistryData(string going8path)
         {
             using (Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine)
-            using (Microsoft.Win32.RegistryKey hkX1 = hklm.CreateSubKey(@"Software\SytaTro\IME\Going32"))
+            using (Microsoft.Win32.RegistryKey going32Key = hklm.CreateSubKey(@"Software\SytaTro\IME\Going32"))
             {
                 // An existing Directory32 value is never overwritten.
-                if (hkX1.GetValue("Directory32") == null)
+                if (going32Key.GetValue("Directory32") == null)
                 {
-                    hkX1.SetValue("Directory32", going8path);
+                    going32Key.SetValue("Directory32", going8path);
                 }
             }
         }
@@ -1621,9 +1597,9 @@ namespace Going8to9
         public void Delete_Going8RegistryData()
         {
             using (Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine)
-            using (Microsoft.Win32.RegistryKey hkX1 = hklm.OpenSubKey(@"Software\SytaTro\IME\Going32"))
+            using (Microsoft.Win32.RegistryKey going32Key = hklm.OpenSubKey(@"Software\SytaTro\IME\Going32"))
             {
-                if (hkX1 == null)
+                if (going32Key == null)
                 {
                     return;
                 }
@@ -1636,7 +1612,7 @@ namespace Going8to9
             int successCount = 0;
             IntPtr libHandle;
             IntPtr fnPtr;
-            Going8LoadUserph myfn; //使用者詞庫匯入
+            Going8LoadUserph loadUserph; //使用者詞庫匯入
             if (userDic)
             {
                 WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始載入使用者詞庫");
@@ -1646,7 +1622,7 @@ namespace Going8to9
 
                     fnPtr = GetProcAddress(libHandle, "LoadUserph");
 
-                    myfn = (Going8LoadUserph)Marshal.GetDelegateForFunctionPointer(
+                    loadUserph = (Going8LoadUserph)Marshal.GetDelegateForFunctionPointer(
                                           fnPtr,
                                           typeof(Going8LoadUserph));
                     /*思考模式
@@ -1660,15 +1636,15 @@ namespace Going8to9
                     {
                         // The native loader is passed the old-version folder and this tool's
                         // folder; the UserToSQL step later reads user.dic from startpath.
-                        myfn(m_goingSerailPath, startpath);
+                        loadUserph(m_goingSerialPath, startpath);
                     }
                     else
                     {
                         // When no old version is registered, a registry value pointing at the
                         // fallback folder is created for the native call and its key is deleted
                         // afterwards, also on failure in the catch below.
-                        Create_Going8RegistryData(m_goingSerailPath);
-                        myfn(m_goingSerailPath, startpath);
+                        Create_Going8RegistryData(m_goingSerialPath);
+                        loadUserph(m_goingSerialPath, startpath);
                         Delete_Going8RegistryData();
                     }
 
@@ -1684,10 +1660,10 @@ namespace Going8to9
                     FileLogController.WriteToErrLog("Going8to9.Transfer.使用者詞庫", ex);
                 }
             }
-            Going8LoadTable myfn2; //使用者片語匯入
+            Going8LoadTable loadTable; //使用者片語匯入
             if (userUdd)
             {
-                if (File.Exists(m_goingSerailPath + "\\gobox.udd"))
+                if (File.Exists(m_goingSerialPath + "\\gobox.udd"))
                 {
                     WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始載入片語");
                     try
@@ -1696,13 +1672,13 @@ namespace Going8to9
 
                         fnPtr = GetProcAddress(libHandle, "Go_LoadTable");
 
-                        myfn2 = (Going8LoadTable)Marshal.GetDelegateForFunctionPointer(
+                        loadTable = (Going8LoadTable)Marshal.GetDelegateForFunctionPointer(
                                               fnPtr,
                                               typeof(Going8LoadTable));
 
                         // Mode 1 is passed unchanged to the native table loader; the phrase import
                         // later reads udd.txt from startpath.
-                        myfn2(1, m_goingSerailPath, startpath);
+                        loadTable(1, m_goingSerialPath, startpath);
                         FreeLibrary(libHandle);
                         WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "載入片語完畢");
                     }
@@ -1716,7 +1692,7 @@ namespace Going8to9
             #region << 符號表 >>
             if (userSymbol)
             {
-                if (File.Exists(m_goingSerailPath + "\\Gosymbol.tbl"))
+                if (File.Exists(m_goingSerialPath + "\\Gosymbol.tbl"))
                 {
                     WriteLog(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "開始轉換符號表");
                     try
@@ -1740,7 +1716,7 @@ namespace Going8to9
         {
             if (this.InvokeRequired)
             {
-                MethodInovke d = new MethodInovke(setTargetText);
+                MethodInvoke d = new MethodInvoke(setTargetText);
                 this.Invoke(d, new object[] { target, text });
             }
             else
@@ -1765,7 +1741,7 @@ namespace Going8to9
         {
             if (this.InvokeRequired)
             {
-                MethodInovke_SetEnabled d = new MethodInovke_SetEnabled(setTargetEnabled);
+                MethodInvoke_SetEnabled d = new MethodInvoke_SetEnabled(setTargetEnabled);
                 this.Invoke(d, new object[] { target, isEnabled });
             }
             else
@@ -1778,11 +1754,11 @@ namespace Going8to9
         /// <summary>
         /// 宣告跨執行緒方法。
         /// </summary>
-        public delegate void MethodInovke(Button target, string text);
+        public delegate void MethodInvoke(Button target, string text);
 
-        public delegate void MethodInovke_SetEnabled(Button target, bool isEnabled);
+        public delegate void MethodInvoke_SetEnabled(Button target, bool isEnabled);
 
-        public delegate bool MethodInovke_GetCBCheckStatus(CheckBox target);
+        public delegate bool MethodInvoke_GetCBCheckStatus(CheckBox target);
 
 
         public delegate void ThreadFinish(ImportResult result);
@@ -1802,15 +1778,15 @@ namespace Going8to9
             {
                 StringBuilder messagefinal = new StringBuilder();
                 messagefinal.Append("使用者詞庫匯入：");
-                messagefinal.Append(transResult.isUserDicImportCount);
+                messagefinal.Append(transResult.userDicImportCount);
                 messagefinal.Append("筆");
                 messagefinal.Append(Environment.NewLine);
                 messagefinal.Append("使用者片語匯入：");
-                messagefinal.Append(transResult.isPhraseImportCount);
+                messagefinal.Append(transResult.phraseImportCount);
                 messagefinal.Append("筆");
                 messagefinal.Append(Environment.NewLine);
                 messagefinal.Append("符號表匯入：");
-                messagefinal.Append(transResult.isSymbolImportCount);
+                messagefinal.Append(transResult.symbolImportCount);
                 messagefinal.Append("筆");
                 if (!m_IsSilentMode)
                 {
@@ -1819,7 +1795,7 @@ namespace Going8to9
             }
         }
 
-        private void TransII(Object param)
+        private void TransThread(Object param)
         {
             ThreadFinish threadFinish = (ThreadFinish)param;
             ImportResult transResult = new ImportResult();
@@ -1851,7 +1827,7 @@ namespace Going8to9
             // The native loaders must run first, since they produce the intermediate files that
             // IntoSQL imports into the databases.
             transResult = IntoSQL(CSharpShareCode.Go9.GetGoing9InstallDir() + "\\");
-            transResult.isSymbolImportCount = symbolImportCount;
+            transResult.symbolImportCount = symbolImportCount;
             if (!IsAutomated)
             {
                 setTargetText(btn_Start, "開始轉換(&T)");
