@@ -67,7 +67,7 @@ namespace Go9ManualAddIme {
         public void DeleteProfile() {
             try {
                 if (Directory.Exists(Go9.GetAppDataGoing32Dir())) {
-                    Directory.Delete(@Go9.GetAppDataGoing32Dir(), true);
+                    Directory.Delete(Go9.GetAppDataGoing32Dir(), true);
                 }
             } catch (Exception e) {
                 Trace.WriteLine("G9MAI GoingDeployHandler [DeleteProfile]:" + e.Message);

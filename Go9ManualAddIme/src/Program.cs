@@ -61,10 +61,10 @@ namespace Go9ManualAddIme
 
             // The first argument selects the command. The second is read only to detect
             // /StopCreateProcess after an elevation relaunch.
-            CommandArgv cSec = GetCommandArgv(argv,0);
-            CommandArgv cThird = GetCommandArgv(argv, 1);
-            Trace.WriteLine("G9MAI [Main] Argv : "+cSec);
-            switch (cSec)
+            CommandArgv firstCommand = GetCommandArgv(argv,0);
+            CommandArgv secondCommand = GetCommandArgv(argv, 1);
+            Trace.WriteLine("G9MAI [Main] Argv : "+firstCommand);
+            switch (firstCommand)
             {
                 case CommandArgv.DeployProfiles:
                     Trace.WriteLine("G9MAI [Switch] DeployProfiles");
@@ -97,44 +97,44 @@ namespace Go9ManualAddIme
                     // When not elevated, the program relaunches itself with /StopCreateProcess
                     // appended and this instance exits. The child sees StopCreateProcess as its
                     // second argument, so if it is still not elevated it does not relaunch again.
-                    if (!Program.RunAdminMode(cThird,argv))
+                    if (!Program.RunAdminMode(secondCommand,argv))
                     {
                         return;
                     }
-                    Program.RegGoing9HiveProcess(cSec);
+                    Program.RegGoing9HiveProcess(firstCommand);
                     return; //直接離開
                 case CommandArgv.DeployRunOnce_ReorderOnly:
                     string installFolder = CSharpShareCode.Go9.GetGoing9InstallDir();
                     Trace.WriteLine("G9MAI [Switch] DeployRunOnce_Profiles , Get installFolder : " + installFolder);                    
                     // Each profile gets a RunOnce entry that starts this program with /ReorderOnly
                     // at that user's next logon.
-                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(cSec,installFolder + @"\Go9ManualAddIme.exe /ReorderOnly");                    
+                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(firstCommand,installFolder + @"\Go9ManualAddIme.exe /ReorderOnly");                    
                     return; //直接離開
                 case CommandArgv.DeployRunOnce_Profiles:                    
                     string installFolder2 = CSharpShareCode.Go9.GetGoing9InstallDir();
                     Trace.WriteLine("G9MAI [Switch] DeployRunOnce_Profiles , Get installFolder : " + installFolder2);                    
-                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(cSec, installFolder2 + @"\Go9ManualAddIme.exe /DeployProfiles");
+                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(firstCommand, installFolder2 + @"\Go9ManualAddIme.exe /DeployProfiles");
                     return; //直接離開
                 case CommandArgv.UnDeployRunOnce_ReorderOnly:                    
                 case CommandArgv.UnDeployRunOnce_Profiles:
                     // Removal needs no command line, because the delete branches ignore
                     // executeApp.
-                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(cSec, "");
+                    Program.DeployRunOnceAPP_ForAllUser_DefaultUser(firstCommand, "");
                     return; //直接離開
                 case CommandArgv.CleanVirtualStoreRegInfo:
                 case CommandArgv.RestoreVirtualStoreRegInfo:
                     //以下兩個命令不需要提升為管理者，所以不需要中途開一個子process
-                    Program.UserAccessControlProcess(cSec);
+                    Program.UserAccessControlProcess(firstCommand);
                     return; //直接離開
                 case CommandArgv.SetACL_DB:
                 case CommandArgv.SetACL_RegInfo:
                 case CommandArgv.SetACL_UserProfiles:
 
-                    if (!Program.RunAdminMode(cThird, argv))
+                    if (!Program.RunAdminMode(secondCommand, argv))
                     {
                         return;
                     }
-                    Program.UserAccessControlProcess(cSec);
+                    Program.UserAccessControlProcess(firstCommand);
                     return; //直接離開
                 default:
                     SetGoingQuickKey();
@@ -143,7 +143,7 @@ namespace Go9ManualAddIme
 
             // ReorderOnly reaches this point through the default case, so the layout and hotkey
             // have already been set. It then returns before the form is shown.
-            if (cSec == CommandArgv.ReorderOnly)
+            if (firstCommand == CommandArgv.ReorderOnly)
             {
                 return;
             }
@@ -173,12 +173,12 @@ namespace Go9ManualAddIme
         /// Returns true only when elevated. Otherwise it may start one elevated copy of itself and
         /// returns false so that the caller exits.
         /// </summary>
-        private static bool RunAdminMode(CommandArgv cmdSec,string[] argv)
+        private static bool RunAdminMode(CommandArgv secondCommand,string[] argv)
         {
                         
             if (!CSharpShareCode.Go9.IsAdministrator())
             {
-                if (cmdSec != CommandArgv.StopCreateProcess)
+                if (secondCommand != CommandArgv.StopCreateProcess)
                 {
                     // Arguments are joined with single spaces and no quoting. For example
                     // {"/SetACL_DB"} becomes "/SetACL_DB /StopCreateProcess".
@@ -282,9 +282,7 @@ namespace Go9ManualAddIme
         {
             // Starts as four zero bytes and is filled in by the lookup. Only profileName is used
             // after it.
-            byte[] emptyLayout = new byte[4];
-
-            byte[] layoutData = emptyLayout;
+            byte[] layoutData = new byte[4];
             string profileName = "00000000";
             bool bExistKBLayout = false;
 
@@ -360,7 +358,7 @@ namespace Go9ManualAddIme
                 finally
                 {
                     if (subKey != null)
-                        ((IDisposable)subKey).Dispose();
+                        subKey.Dispose();
                 }
 
                 go9Hotkey = null;

@@ -17,9 +17,9 @@ namespace Go9ManualAddIme {
         private StringBuilder m_programDataFolder;
         private string m_virtualStoreBackFolder;
         private string m_virtualStoreFolder;
-        private string m_virtualStoreFolder2;
-        private string m_virtualStoreFolder3;
-        private string m_virtualStoreFolder4;
+        private string m_virtualStoreGoing9Folder;
+        private string m_virtualizedGoing9FolderOfDrive;
+        private string m_virtualizedAppDataFolder;
         [DllImport("shell32.dll")]
         static extern bool SHGetSpecialFolderPath(
             IntPtr hwndOwner,
@@ -47,14 +47,14 @@ namespace Go9ManualAddIme {
             SHGetSpecialFolderPath(IntPtr.Zero, m_profileFolder, CSIDL_PROFILE, false);
             SHGetSpecialFolderPath(IntPtr.Zero, m_programDataFolder, CSIDL_COMMON_APPDATA, false);
             m_virtualStoreFolder = m_profileFolder.ToString() + "\\AppData\\Local\\VirtualStore\\ProgramData";
-            m_virtualStoreFolder2 = m_profileFolder.ToString() + "\\AppData\\Local\\VirtualStore\\ProgramData\\SelreLix\\Going9";
+            m_virtualStoreGoing9Folder = m_profileFolder.ToString() + "\\AppData\\Local\\VirtualStore\\ProgramData\\SelreLix\\Going9";
             // Holds the %replace% placeholder, which is filled with a drive letter per fixed drive
             // before use; "C" gives ...\Virtualized\C\ProgramData\SelreLix\Going9\.
-            m_virtualStoreFolder3 = m_profileFolder.ToString() + "\\AppData\\Local\\Microsoft\\Windows\\Temporary Internet Files\\Virtualized\\" + m_replaceTag + "\\ProgramData\\SelreLix\\Going9\\";
+            m_virtualizedGoing9FolderOfDrive = m_profileFolder.ToString() + "\\AppData\\Local\\Microsoft\\Windows\\Temporary Internet Files\\Virtualized\\" + m_replaceTag + "\\ProgramData\\SelreLix\\Going9\\";
 
             // Turns the absolute app-data path into a relative one by dropping the colon after the
             // drive letter, so "C:\X" becomes "C\X" under the Virtualized folder.
-            m_virtualStoreFolder4 = m_profileFolder.ToString() + "\\AppData\\Local\\Microsoft\\Windows\\Temporary Internet Files\\Virtualized\\" + Go9.GetAppDataGoing32Dir().Replace(":\\", "\\");
+            m_virtualizedAppDataFolder = m_profileFolder.ToString() + "\\AppData\\Local\\Microsoft\\Windows\\Temporary Internet Files\\Virtualized\\" + Go9.GetAppDataGoing32Dir().Replace(":\\", "\\");
             // Shared backup location for every source folder; one set of *Bak.dat files exists at
             // a time, so a later move overwrites an earlier backup.
             m_virtualStoreBackFolder = m_profileFolder.ToString() + "\\AppData\\Local\\VirtualStore\\ProgramData\\SelreLix\\";
@@ -138,8 +138,8 @@ namespace Go9ManualAddIme {
             try { 
                 // The per-drive copy of the app-data folder is deleted outright instead of backed
                 // up.
-                if (Directory.Exists(m_virtualStoreFolder4)) {
-                    Directory.Delete(@m_virtualStoreFolder4, true);
+                if (Directory.Exists(m_virtualizedAppDataFolder)) {
+                    Directory.Delete(m_virtualizedAppDataFolder, true);
                 }
             }
             catch (Exception e) {
@@ -149,7 +149,7 @@ namespace Go9ManualAddIme {
             try { 
 
                 MoveVirtualizedFile(m_virtualStoreFolder);                
-                MoveVirtualizedFile(m_virtualStoreFolder2);
+                MoveVirtualizedFile(m_virtualStoreGoing9Folder);
                 DriveInfo[] allDrives = DriveInfo.GetDrives();
                 string driveName;
                 foreach (DriveInfo d in allDrives) {
@@ -160,7 +160,7 @@ namespace Go9ManualAddIme {
                     }
                     // "C:\" becomes "C", the form the Virtualized path uses for each drive.
                     driveName = d.Name.Replace(@":\", "");
-                    MoveVirtualizedFile(m_virtualStoreFolder3.Replace(m_replaceTag, driveName));
+                    MoveVirtualizedFile(m_virtualizedGoing9FolderOfDrive.Replace(m_replaceTag, driveName));
                 }
              }
             catch (Exception e) {
@@ -184,9 +184,9 @@ namespace Go9ManualAddIme {
                             continue;
                         }
                         driveName = d.Name.Replace(@":\", "");
-                        MoveBackVirtualizedFile(m_virtualStoreFolder3.Replace(m_replaceTag, driveName), false);
+                        MoveBackVirtualizedFile(m_virtualizedGoing9FolderOfDrive.Replace(m_replaceTag, driveName), false);
                     }
-                    MoveBackVirtualizedFile(m_virtualStoreFolder2, true);
+                    MoveBackVirtualizedFile(m_virtualStoreGoing9Folder, true);
                
             }
             catch (Exception e) {
@@ -202,47 +202,47 @@ namespace Go9ManualAddIme {
             // The backup folder is not created here; MoveTo throws if it does not exist.
             DirectoryInfo virtualStoreBackFolderInfo = new DirectoryInfo(m_virtualStoreBackFolder);
             if (folderInfo.Exists) {
-                FileInfo regfileInfo1 = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstaller));
-                FileInfo regfileInfo2 = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
+                FileInfo swfInstallerInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstaller));
+                FileInfo winRegswfinfoInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
                 FileInfo dotnetInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_dotnetData));
-                if (regfileInfo1.Exists) {
+                if (swfInstallerInfo.Exists) {
                     // An existing backup is removed first because MoveTo fails when the
                     // destination exists.
                     DelFile(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
-                    regfileInfo1.MoveTo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
+                    swfInstallerInfo.MoveTo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
                 }
                 // FileInfo caches state, so Refresh is needed before Exists reflects the preceding
                 // move.
-                regfileInfo1.Refresh();
-                regfileInfo2.Refresh();
+                swfInstallerInfo.Refresh();
+                winRegswfinfoInfo.Refresh();
                 dotnetInfo.Refresh();
-                if (regfileInfo2.Exists) {
+                if (winRegswfinfoInfo.Exists) {
                     DelFile(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));
-                    regfileInfo2.MoveTo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));
+                    winRegswfinfoInfo.MoveTo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));
                 }
-                regfileInfo1.Refresh();
-                regfileInfo2.Refresh();
+                swfInstallerInfo.Refresh();
+                winRegswfinfoInfo.Refresh();
                 dotnetInfo.Refresh();
                 if (dotnetInfo.Exists) {
                     DelFile(Path.Combine(virtualStoreBackFolderInfo.FullName, m_dotnetDataBak));
                     dotnetInfo.MoveTo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_dotnetDataBak));
                 }
-                regfileInfo1.Refresh();
-                regfileInfo2.Refresh();
+                swfInstallerInfo.Refresh();
+                winRegswfinfoInfo.Refresh();
                 dotnetInfo.Refresh();
-                regfileInfo1 = null;
-                regfileInfo2 = null;
+                swfInstallerInfo = null;
+                winRegswfinfoInfo = null;
                 dotnetInfo = null;
                 // Fresh instances re-check the source folder; any file still present means a move
                 // silently failed, and the exception reports it to the caller.
-                regfileInfo1 = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstaller));
-                regfileInfo2 = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
+                swfInstallerInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstaller));
+                winRegswfinfoInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
                 dotnetInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_dotnetData));
-                if (regfileInfo1.Exists || regfileInfo2.Exists || dotnetInfo.Exists) {
+                if (swfInstallerInfo.Exists || winRegswfinfoInfo.Exists || dotnetInfo.Exists) {
                     throw new Exception("嘗試修正失敗!!");
                 }
-                regfileInfo1 = null;
-                regfileInfo2 = null;
+                swfInstallerInfo = null;
+                winRegswfinfoInfo = null;
                 dotnetInfo = null;
             }        
         }
@@ -257,32 +257,32 @@ namespace Go9ManualAddIme {
                 return;
             }
             DirectoryInfo virtualStoreBackFolderInfo = new DirectoryInfo(m_virtualStoreBackFolder);
-            FileInfo regfileInfo1 = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
-            FileInfo regfileInfo2 = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));
+            FileInfo swfInstallerInfo = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_swfInstallerBak));
+            FileInfo winRegswfinfoInfo = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_winRegswfinfoBak));
             FileInfo dotnetInfo = new FileInfo(Path.Combine(virtualStoreBackFolderInfo.FullName, m_dotnetDataBak));
-            if (regfileInfo1.Exists) {
+            if (swfInstallerInfo.Exists) {
                 // The target is deleted first because CopyTo and MoveTo without overwrite throw on
                 // an existing file.
                 DelFile(Path.Combine(folderInfo.FullName, m_swfInstaller));
                 if (delFile) {
-                    regfileInfo1.MoveTo(Path.Combine(folderInfo.FullName, m_swfInstaller));
+                    swfInstallerInfo.MoveTo(Path.Combine(folderInfo.FullName, m_swfInstaller));
                 } else {
-                    regfileInfo1.CopyTo(Path.Combine(folderInfo.FullName, m_swfInstaller));
+                    swfInstallerInfo.CopyTo(Path.Combine(folderInfo.FullName, m_swfInstaller));
                 }
             }
-            regfileInfo1.Refresh();
-            regfileInfo2.Refresh();
+            swfInstallerInfo.Refresh();
+            winRegswfinfoInfo.Refresh();
             dotnetInfo.Refresh();
-            if (regfileInfo2.Exists) {
+            if (winRegswfinfoInfo.Exists) {
                 DelFile(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
                 if (delFile) {
-                    regfileInfo2.MoveTo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
+                    winRegswfinfoInfo.MoveTo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
                 } else {
-                    regfileInfo2.CopyTo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
+                    winRegswfinfoInfo.CopyTo(Path.Combine(folderInfo.FullName, m_winRegswfinfo));
                 }
             }
-            regfileInfo1.Refresh();
-            regfileInfo2.Refresh();
+            swfInstallerInfo.Refresh();
+            winRegswfinfoInfo.Refresh();
             dotnetInfo.Refresh();
             if (dotnetInfo.Exists) {
                 DelFile(Path.Combine(folderInfo.FullName, m_dotnetData));
@@ -292,22 +292,22 @@ namespace Go9ManualAddIme {
                     dotnetInfo.CopyTo(Path.Combine(folderInfo.FullName, m_dotnetData));
                 }
             }
-            regfileInfo1.Refresh();
-            regfileInfo2.Refresh();
+            swfInstallerInfo.Refresh();
+            winRegswfinfoInfo.Refresh();
             dotnetInfo.Refresh();
-            regfileInfo1 = null;
-            regfileInfo2 = null;
+            swfInstallerInfo = null;
+            winRegswfinfoInfo = null;
             dotnetInfo = null;
             // This check looks for *Bak names inside the target folder, not for leftover backups
             // in the backup folder.
-            regfileInfo1 = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstallerBak));
-            regfileInfo2 = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfoBak));
+            swfInstallerInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_swfInstallerBak));
+            winRegswfinfoInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_winRegswfinfoBak));
             dotnetInfo = new FileInfo(Path.Combine(folderInfo.FullName, m_dotnetDataBak));
-            if (regfileInfo1.Exists || regfileInfo2.Exists || dotnetInfo.Exists) {
+            if (swfInstallerInfo.Exists || winRegswfinfoInfo.Exists || dotnetInfo.Exists) {
                 throw new Exception("嘗試還原失敗!!");
             }
-            regfileInfo1 = null;
-            regfileInfo2 = null;
+            swfInstallerInfo = null;
+            winRegswfinfoInfo = null;
             dotnetInfo = null;
         }
 

@@ -49,18 +49,18 @@ namespace Go9ManualAddIme
         public void FindProfile(WindowsProfileHandler<T>.SearchType searchType, WindowsProfileHandler<T>.fireProfileCallback method, T args, string executeApp)
         {
             Trace.WriteLine("G9MAI [FindProfile] , searchType : " + searchType.ToString() + ", executeApp : " + executeApp);
-            using (RegistryKey regiestKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\ProfileList", false))
+            using (RegistryKey profileListKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\ProfileList", false))
             {
-                String profilesDirectory = regiestKey.GetValue("ProfilesDirectory").ToString();
+                String profilesDirectory = profileListKey.GetValue("ProfilesDirectory").ToString();
                 Trace.WriteLine("G9MAI [FindProfile] , profilesDirectory : " + profilesDirectory);
-                String[] subNameList = regiestKey.GetSubKeyNames();
+                String[] subNameList = profileListKey.GetSubKeyNames();
                 String currentUserName = Environment.UserName;
                 Trace.WriteLine("G9MAI [FindProfile] , currentUserName : " + currentUserName);
                 // This folder is built only to exclude the running user. It assumes that user's
                 // folder is named after the user name, e.g. "C:\Users" + "\" + name.
                 String currentProfileFolder = profilesDirectory + "\\" + currentUserName;
                 Trace.WriteLine("G9MAI [FindProfile] , currentProfileFolder : " + currentProfileFolder);
-                int verBig = Environment.OSVersion.Version.Major;
+                int majorVersion = Environment.OSVersion.Version.Major;
 
                 if (searchType == WindowsProfileHandler<T>.SearchType.AllUser || searchType == WindowsProfileHandler<T>.SearchType.Both)
                 {
@@ -68,11 +68,11 @@ namespace Go9ManualAddIme
                     {
                         if (isAllowSID(subName))
                         {
-                            RegistryKey profilelDirectoryKey;
-                            profilelDirectoryKey = regiestKey.OpenSubKey(subName);
+                            RegistryKey profileKey;
+                            profileKey = profileListKey.OpenSubKey(subName);
                             try
                             {
-                                object profilePath = profilelDirectoryKey.GetValue("ProfileImagePath");
+                                object profilePath = profileKey.GetValue("ProfileImagePath");
                                 if (profilePath != null && profilePath.ToString().Trim() != "")
                                 {
                                     DirectoryInfo profileFolder = new DirectoryInfo(profilePath.ToString());
@@ -114,8 +114,8 @@ namespace Go9ManualAddIme
                             {
                                 // Disposed on every pass, including the continue taken for skipped
                                 // profile names.
-                                if (profilelDirectoryKey != null)
-                                    ((IDisposable)profilelDirectoryKey).Dispose();
+                                if (profileKey != null)
+                                    profileKey.Dispose();
                             }
                         }
                     }
@@ -128,13 +128,13 @@ namespace Go9ManualAddIme
                     // DefaultUserProfile folder name joined to ProfilesDirectory. On 6 it is the
                     // full path held in Default. Any other major version, such as 10, leaves path
                     // empty, so no default hive is processed.
-                    if (verBig >= 5 && verBig < 6)
+                    if (majorVersion >= 5 && majorVersion < 6)
                     {
-                        path = profilesDirectory + @"\" + regiestKey.GetValue("DefaultUserProfile").ToString();
+                        path = profilesDirectory + @"\" + profileListKey.GetValue("DefaultUserProfile").ToString();
                     }
-                    else if (verBig >= 6 && verBig < 7)
+                    else if (majorVersion >= 6 && majorVersion < 7)
                     {
-                        path = regiestKey.GetValue("Default").ToString();
+                        path = profileListKey.GetValue("Default").ToString();
                     }
                                        
                     if (path != "")
