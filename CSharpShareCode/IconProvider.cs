@@ -27,7 +27,7 @@ namespace Go9Resources
         }
 
         private const uint ListItemCount = (uint)StatusItem.輔助方塊 + 1;
-        private const StatusItem NoItem = (StatusItem)99;
+        public const StatusItem NoItem = (StatusItem)99;
 
         /// <summary>
         /// "0,1,8" gives those items in that order; an entry that isn't a number is skipped.

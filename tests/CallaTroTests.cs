@@ -175,7 +175,7 @@ namespace Going9.Tests
                     tabs.SelectTab("tabImOfSetting");
                     Assert.Equal(470, form.Height);
                     tabs.SelectTab("tabOutputSettingPage");
-                    Assert.Equal(Pages(form).OutputSetPageHight, form.Height);
+                    Assert.Equal(Pages(form).OutputSetPageHeight, form.Height);
                     tabs.SelectTab("tabInputSettingPage");
                     Assert.Equal(590, form.Height);
                 }

@@ -12,7 +12,7 @@ namespace CallaTro
 	public class CallaTro : Form
 	{
 		// 輸入法屬性頁面是較高的，其他頁面都比較矮
-		private const int INPUT_SET_PAGE_HIGHT = 590;
+		private const int INPUT_SET_PAGE_HEIGHT = 590;
         private VersionPolicy m_Policy;
         private System.ComponentModel.IContainer m_components;
         public System.Windows.Forms.Panel panelOptions;
@@ -61,7 +61,7 @@ namespace CallaTro
             this.Width = 460;
             // Starts at the input page height because the input tab sits at index 0 and is
             // selected first; the width stays 460 for every tab.
-            this.Height = INPUT_SET_PAGE_HIGHT;
+            this.Height = INPUT_SET_PAGE_HEIGHT;
         }
 
         public static string GetGoing9InstallDir()
@@ -84,8 +84,8 @@ namespace CallaTro
             switch (tabControl1.SelectedTab.Name)
             {
                 // The output page height is taken from the policy rather than fixed here.
-                case "tabOutputSettingPage": this.Height = m_Policy.OutputSetPageHight; break;
-                case "tabInputSettingPage": this.Height = INPUT_SET_PAGE_HIGHT; break;
+                case "tabOutputSettingPage": this.Height = m_Policy.OutputSetPageHeight; break;
+                case "tabInputSettingPage": this.Height = INPUT_SET_PAGE_HEIGHT; break;
                 case "tabImOfSetting": this.Height = 470; break;
                 default: this.Height = 450; break;
             }

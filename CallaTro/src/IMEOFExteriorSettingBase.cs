@@ -487,15 +487,15 @@ namespace CallaTro
 
                 if (e.NewValue == CheckState.Checked)
                 {
-                    // Items mapping to (StatusItem)99 are never drawn.
-                    if (itemChanged != (IconProvider.StatusItem)99)
+                    // Items mapping to NoItem are never drawn.
+                    if (itemChanged != IconProvider.NoItem)
                         lstStatusBarIconItem.Add(itemChanged);
                 }
                 else
                 {
                     if (!itemIndex.ToString().Equals(e.Index.ToString()))
                     {
-                        if (itemChanged != (IconProvider.StatusItem)99)
+                        if (itemChanged != IconProvider.NoItem)
                             lstStatusBarIconItem.Add(itemChanged);
                     }
                 }
@@ -503,7 +503,7 @@ namespace CallaTro
 
             if (e.NewValue == CheckState.Checked)
             {
-                if (itemCheckedStatus != (IconProvider.StatusItem)99)
+                if (itemCheckedStatus != IconProvider.NoItem)
                 {
                     lstStatusBarIconItem.Add(itemCheckedStatus);
                 }

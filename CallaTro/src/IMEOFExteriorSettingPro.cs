@@ -52,7 +52,7 @@ namespace CallaTro
 
             // The skin name is set before the base call so the base applies it. The default is
             // "GoingBlackStyle".
-            m_setIMESkinStyle = Convert.ToString(m_configHandler.GetAttribute(m_ModuleNameAppearanceSetting, "skinName", "GoingBlackStyle"));
+            m_setIMESkinStyle = m_configHandler.GetAttribute(m_ModuleNameAppearanceSetting, "skinName", "GoingBlackStyle");
 
             base.ApplyAppearanceSetting();
         }

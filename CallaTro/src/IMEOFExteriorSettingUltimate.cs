@@ -99,7 +99,7 @@ namespace CallaTro
         {
             // When "LightBlue" is the default but no folder has that name, the base falls back to
             // the first listed skin.
-            this.m_setIMESkinStyle = Convert.ToString(m_configHandler.GetAttribute(m_ModuleNameAppearanceSetting, "skinName", "LightBlue"));
+            this.m_setIMESkinStyle = m_configHandler.GetAttribute(m_ModuleNameAppearanceSetting, "skinName", "LightBlue");
 
             base.ApplyAppearanceSetting();
         }
@@ -137,18 +137,16 @@ namespace CallaTro
 
         private bool ap_clbStatusItem_ItemCheck(object sender, ItemCheckEventArgs e, IconProvider.StatusItem statusItem)
         {
-            IconProvider.StatusItem tmpPendingStatusItem = statusItem;
-
             // Changing e.NewValue here overrides the click. Returning false stops the base handler
             // from rebuilding the preview.
-            switch (tmpPendingStatusItem)
+            switch (statusItem)
             {
                 case IconProvider.StatusItem.自然輸入:
                 case IconProvider.StatusItem.工具:
                     //下列是必選自動顯示
                     e.NewValue = CheckState.Checked;
                     return false;
-                case (IconProvider.StatusItem)99:
+                case IconProvider.NoItem:
                     //下列不可勾選
                     e.NewValue = CheckState.Unchecked;
                     return false;

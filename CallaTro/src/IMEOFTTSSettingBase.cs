@@ -40,7 +40,7 @@ namespace CallaTro
 			protected GOVOC_break 	govoc_break;							
 			protected GOVOC_install 	govoc_install;											
 			protected GOVOC_release 	govoc_release;	
-			protected GOVOC_setUserDic govc_setUserDic;														
+			protected GOVOC_setUserDic govoc_setUserDic;														
             protected ConfigHandler m_configHandler;		
 			
 			#region Components
@@ -173,18 +173,18 @@ namespace CallaTro
 			govoc_install		= (GOVOC_install)dll.Invoke("GOVOC_install",			typeof(GOVOC_install));
 			govoc_release		= (GOVOC_release)dll.Invoke("GOVOC_release",			typeof(GOVOC_release));
             govoc_setVolume = (GOVOC_setVolume)dll.Invoke("GOVOC_setVolume", typeof(GOVOC_setVolume));
-			govc_setUserDic = (GOVOC_setUserDic)dll.Invoke("GOVOC_setUserDic",typeof(GOVOC_setUserDic));
+			govoc_setUserDic = (GOVOC_setUserDic)dll.Invoke("GOVOC_setUserDic",typeof(GOVOC_setUserDic));
       // Makes sure the path given to the engine ends in exactly one separator. Because the check
       // looks only at the install directory, it also decides whether a separator goes before
       // "user.dic".
       if (GetGoing9InstallDir().EndsWith(Path.DirectorySeparatorChar.ToString()))
       {
-        govc_setUserDic(GetAppDataGoing32Dir() + "user.dic", true);
+        govoc_setUserDic(GetAppDataGoing32Dir() + "user.dic", true);
         govoc_setPath(GetGoing9InstallDir());
       }
       else
       {
-				govc_setUserDic(GetAppDataGoing32Dir()+ Path.DirectorySeparatorChar +"user.dic",true);
+				govoc_setUserDic(GetAppDataGoing32Dir()+ Path.DirectorySeparatorChar +"user.dic",true);
         govoc_setPath(GetGoing9InstallDir() + Path.DirectorySeparatorChar);
       }
 

@@ -371,7 +371,7 @@ namespace CallaTro
 
                 int iCompFontSize = Convert.ToInt32(nudCompCustomFontSize.Value);
 
-                Font ft = new Font("PMingLiU", float.Parse(iCompFontSize.ToString()), GraphicsUnit.Point);
+                Font ft = new Font("PMingLiU", iCompFontSize, GraphicsUnit.Point);
                 Size proposedSize = new Size(((Math.Abs(iCompFontSize)) * strMsg.Length), Math.Abs(iCompFontSize));
                 TextFormatFlags flags = TextFormatFlags.Default;
 
@@ -380,7 +380,7 @@ namespace CallaTro
                 g.Dispose();
                 // Integer division truncates. A glyph 80 px wide on a 1366 px screen gives 17. A
                 // 32 px glyph on a 1920 px screen gives 60, which is capped to 24 below.
-                int maxBufferLength =  Convert.ToInt32(Screen.PrimaryScreen.Bounds.Width / sizeText.Width);                
+                int maxBufferLength =  Screen.PrimaryScreen.Bounds.Width / sizeText.Width;                
                 
                 if (maxBufferLength > MAX_BUFFER_LENGTH)
                 {
@@ -446,8 +446,8 @@ namespace CallaTro
 
                     // A size outside the control's range (12–50 here, 12–25 below) throws. The
                     // catch only logs it, so a bad first size leaves the second at its default.
-                    nudCompCustomFontSize.Value = decimal.Parse(customCompDisplayFontSize.ToString());
-                    nudCandiCustomFontSize.Value = decimal.Parse(customCandiDisplayFontSize.ToString());
+                    nudCompCustomFontSize.Value = customCompDisplayFontSize;
+                    nudCandiCustomFontSize.Value = customCandiDisplayFontSize;
 
                 
                 }

@@ -35,7 +35,7 @@ namespace CallaTro
         public static Dictionary<string, T> AddCtrlStringMapping
                 (Dictionary<string, T> source, string mapName, T ctrlObject)
         {
-            Dictionary<string, T> returnMapping = new Dictionary<string,T>();
+            Dictionary<string, T> returnMapping;
             if (source == null)
             {
                 returnMapping = new Dictionary<string, T>();
@@ -56,7 +56,7 @@ namespace CallaTro
         public static Dictionary<string, T> AddQuickKeySkipMapping
                 (Dictionary<string, T> skipList, string mapName, T ctrlObject)
         {
-            Dictionary<string, T> returnMapping = new Dictionary<string, T>();
+            Dictionary<string, T> returnMapping;
             if (skipList == null)
             {
                 returnMapping = new Dictionary<string, T>();

@@ -5,7 +5,7 @@ namespace CallaTro
     /// </summary>
     public class ProPolicy : VersionPolicy
     {
-        private int m_OutputSetPageHight;
+        private int m_OutputSetPageHeight;
 
         public ProPolicy()
         {
@@ -19,12 +19,12 @@ namespace CallaTro
             this.m_imeofExteriorSetting = new IMEOFExteriorSettingPro(this.m_configHandler);//取得外觀設定
 
             // This is 50 shorter than Ultimate's output page.
-            this.m_OutputSetPageHight = 400;
+            this.m_OutputSetPageHeight = 400;
         }
 
-        public override int OutputSetPageHight
+        public override int OutputSetPageHeight
         {
-            get { return this.m_OutputSetPageHight; }
+            get { return this.m_OutputSetPageHeight; }
         }
     }
 }

@@ -20,9 +20,9 @@ namespace CallaTro
         private static extern bool SetForegroundWindow(IntPtr hWnd);
 
         /// <summary>
-        /// Normal widnow.
+        /// Normal window.
         /// </summary>
-        private const int WS_SHOWNORMAL = 1;
+        private const int SW_SHOWNORMAL = 1;
 
         #endregion
 
@@ -149,7 +149,7 @@ namespace CallaTro
         public static void ShowRunningInstance(Process instance)
         {
             // A value of 1 restores a minimized window before it is brought to the front.
-            ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
+            ShowWindowAsync(instance.MainWindowHandle, SW_SHOWNORMAL);
             SetForegroundWindow(instance.MainWindowHandle);
         }
 

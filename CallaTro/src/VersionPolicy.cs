@@ -31,7 +31,7 @@ namespace CallaTro
         /// <summary>
         /// Each edition supplies its own height for the output page.
         /// </summary>
-        public abstract int OutputSetPageHight { get; }
+        public abstract int OutputSetPageHeight { get; }
 
         /// <summary>
         /// Every page field must be set by the subclass constructor. A page left null makes this
@@ -49,7 +49,7 @@ namespace CallaTro
     }
     public class UltimatePolicy : VersionPolicy
     {
-        private int m_OutputSetPageHight;
+        private int m_OutputSetPageHeight;
         public UltimatePolicy()
         {
             this.m_imeOfQuickKeySetting = new IMEOFQuickKeySettingUltimate(this.m_configHandler);//取得快捷鍵設定
@@ -60,12 +60,12 @@ namespace CallaTro
             this.m_imeofExteriorSetting = new IMEOFExteriorSettingUltimate(this.m_configHandler);//取得外觀設定
 
             // Ultimate's output page is 50 taller than Pro's 400.
-            this.m_OutputSetPageHight = 450;
+            this.m_OutputSetPageHeight = 450;
         }
 
-        public override int OutputSetPageHight
+        public override int OutputSetPageHeight
         {
-            get { return this.m_OutputSetPageHight; }
+            get { return this.m_OutputSetPageHeight; }
         }
     }
 }
