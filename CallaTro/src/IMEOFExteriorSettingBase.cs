@@ -341,9 +341,8 @@ namespace CallaTro
             {
                 foreach (IconProvider.StatusItem itemIndex in itemsToShow)
                 {
-                    // This assumes the enum values run from 0 without gaps; with 10 names the
-                    // valid values are 0 to 9. The uint cast also sends negative values past the
-                    // limit.
+                    // This assumes the enum values run from 0 without gaps, so a value past the
+                    // last name, such as NoItem, is out of range.
                     if ((uint)itemIndex > (Enum.GetNames(typeof(IconProvider.StatusItem))).Length - 1)
                     {
                         throw new Exception("輸入值超出範圍");
